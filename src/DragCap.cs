@@ -74,7 +74,7 @@ public class DragCap : MonoBehaviour
         StarParticle.SetActive(true);
         Picker.SetActive(true);
         iTween.MoveTo(Picker, iTween.Hash("x", 1.36f, "time", 1f, "easetype", iTween.EaseType.linear));
-        Destroy(gameObject.GetComponent<DragShirt>());
+        Destroy(gameObject.GetComponent<DragCap>());
 
     }
 

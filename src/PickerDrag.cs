@@ -78,7 +78,7 @@ public class PickerDrag : MonoBehaviour {
 
 	void OnMouseDrag()
 	{
-		// isDragging is never set here, so this guard never returns.
+		// isDragging is set while the tool dips in the bottle, so the dip is not started again.
 		if (isDragging)
 			return;
 
@@ -106,14 +106,13 @@ public class PickerDrag : MonoBehaviour {
 		if (GetComponent<BoxCollider> ().bounds.Intersects (Bottel.GetComponent<BoxCollider> ().bounds) && Bottel.GetComponent<BoxCollider> ().enabled)
 		{
 			isScale = true;
+			isDragging = true;
 			GetComponent<Animator> ().enabled = true;
 			GetComponent<ScaleTo>().enabled=false;
 
 			bottleHandPoint.SetActive(false);
 
-			// The Animator plays the dip; AfterDip ends it after three seconds. Each drag frame
-			// that still overlaps the bottle before the collider is disabled queues another
-			// AfterDip call.
+			// The Animator plays the dip; AfterDip ends it after three seconds.
 			Invoke("AfterDip",3.0f);
 		}
 
@@ -149,6 +148,7 @@ public class PickerDrag : MonoBehaviour {
 	public void AfterDip()
 	{
 		IsDone = true;
+		isDragging = false;
 		gameObject.GetComponent<Animator> ().enabled = false;
 		transform.GetChild (1).gameObject.SetActive (false);
 		transform.GetChild (2).gameObject.SetActive (true);
