@@ -15,8 +15,8 @@ namespace UnityEngine {
 		public static readonly List<string> openedURLs = new List<string> ();
 		public static bool quitRequested;
 
-		public static int loadedLevel { get; private set; }
-		public static string loadedLevelName { get; private set; }
+		public static int loadedLevel { get; internal set; }
+		public static string loadedLevelName { get; internal set; }
 
 		public static void LoadLevel (string name) => Load (scenesInBuild.IndexOf (name), name);
 

@@ -104,9 +104,14 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// An empty world at time 0: every object, Invoke, coroutine and tween gone.
+		/// An empty world at time 0: every object, Invoke, coroutine and tween gone; no scene loaded,
+		/// no address opened, no quit, no pause.
 		/// </summary>
 		public static void Reset () {
+			Application.loadedLevel = 0;
+			Application.loadedLevelName = null;
+			Application.openedURLs.Clear ();
+			Application.quitRequested = AudioListener.pause = false;
 			foreach (GameObject go in GameObject.all.ToList ())
 				go.DestroyTree ();
 			invokes.Clear ();

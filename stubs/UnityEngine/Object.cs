@@ -178,9 +178,22 @@ namespace UnityEngine {
 
 	public class Transform : Component {
 		Transform parentTransform;
+		Vector3 worldPosition;
 		internal readonly List<Transform> children = new List<Transform> ();
 
-		public Vector3 position { get; set; }
+		/// <summary>
+		/// The position in the world; the children move with it.
+		/// </summary>
+		public Vector3 position {
+			get => worldPosition;
+			set {
+				Vector3 move = value - worldPosition;
+				worldPosition = value;
+				foreach (Transform child in children)
+					child.position += move;
+			}
+		}
+
 		public Vector3 localScale { get; set; } = new Vector3 (1, 1, 1);
 		public Vector3 eulerAngles { get; set; }
 		public int childCount => children.Count;
