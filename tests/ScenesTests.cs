@@ -200,7 +200,7 @@ public class ScenesTests : World {
 	}
 
 	[Fact]
-	public void SurgeryShowsTheCharacterAndNextUnlocksLevel3 () {
+	public void SurgeryShowsTheCharacterAndHandlesItsButtons () {
 		SurgeryScene surgery = Scene<SurgeryScene> (2);
 		Assert.True (surgery.Ch2.activeSelf);
 		Assert.False (surgery.Ch1.activeSelf);
@@ -210,15 +210,10 @@ public class ScenesTests : World {
 		Assert.True (surgery.PopUp.activeSelf);
 		Click (surgery, "onYesClick");
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
-
-		Application.LoadLevel ("SurgeryScene");
-		Click (Scene<SurgeryScene> (1), "onNextClick");
-		Assert.Equal (3, PlayerPrefs.GetInt ("GameLevel"));
-		Assert.Equal ("LevelSelection", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void TeethNextUnlocksLevel4AndOkShowsTheCrossPromotion () {
+	public void TeethShowsTheCharacterAndOkShowsTheCrossPromotion () {
 		TeethScene teeth = Scene<TeethScene> (1);
 		Assert.True (teeth.Ch1.activeSelf);
 		Assert.False (teeth.Ch2.activeSelf);
@@ -231,24 +226,22 @@ public class ScenesTests : World {
 		Assert.True (teeth.PopUp.activeSelf);
 		Click (teeth, "onHomeClick");
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
-
-		Application.LoadLevel ("TeethScene");
-		Click (Scene<TeethScene> (1), "onNextClick");
-		Assert.Equal (4, PlayerPrefs.GetInt ("GameLevel"));
-		Assert.Equal ("LevelSelection", Application.loadedLevelName);
 	}
 
 	[Theory]
 	[InlineData (typeof (CheckUp), "onNextClick", 2, 0, 6, 5)]
 	[InlineData (typeof (CheckUp), "onNextClick", 2, 7, 7, 5)]
+	[InlineData (typeof (SurgeryScene), "onNextClick", 1, 0, 3, 2)]
 	[InlineData (typeof (SurgeryScene), "onNextClick", 1, 6, 6, 2)]
 	[InlineData (typeof (SurgeryScene), "onNextClick", 2, 0, 7, 6)]
 	[InlineData (typeof (SurgeryScene), "onNextClick", 2, 8, 8, 6)]
+	[InlineData (typeof (TeethScene), "onNextClick", 1, 0, 4, 3)]
 	[InlineData (typeof (TeethScene), "onNextClick", 1, 6, 6, 3)]
 	[InlineData (typeof (TeethScene), "onNextClick", 2, 0, 8, 7)]
 	[InlineData (typeof (MakeUpScene), "onYesClick", 1, 6, 6, 4)]
 	[InlineData (typeof (MakeUpScene), "onYesClick", 2, 3, 3, 0)]
 	public void FinishingAStepRaisesGameLevelNeverLowersItAndMarksTheLevel (Type scene, string click, int character, int before, int after, int levelId) {
+		Application.LoadLevel (scene.Name);
 		PlayerPrefs.SetInt ("GameLevel", before);
 		Game.ChracterId = character;
 		Obj (scene.Name, scene).SendMessage (click);
