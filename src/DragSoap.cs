@@ -50,11 +50,13 @@ public class DragSoap : MonoBehaviour
 		Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 
 		transform.position = curPosition;
+		bool isTouching = false;
 		for (int i = 0; i < SoapEffect.transform.childCount; i++) {
 			// Full patches are skipped, so each one adds to count only once, on the frame it
 			// reaches alpha 1.
 			if (SoapEffect.transform.GetChild (i).GetComponent<tk2dSprite> ().color.a < 1) {
 				if (gameObject.GetComponent<BoxCollider> ().bounds.Intersects (SoapEffect.transform.GetChild (i).GetComponent<BoxCollider> ().bounds)) {
+					isTouching = true;
 					if (GameManager.Instance.isMute == false) {
 						gameObject.GetComponent<AudioSource> ().enabled = true;
 					}
@@ -67,13 +69,13 @@ public class DragSoap : MonoBehaviour
 						count += 1;
 					}
 
-				} else {
-					// Sound stops when the soap misses any unfinished patch, even if it is
-					// touching another one.
-					gameObject.GetComponent<AudioSource> ().enabled = false;
 				}
 
 			}
+		}
+		// Sound stops only when the soap touches no unfinished patch.
+		if (isTouching == false) {
+			gameObject.GetComponent<AudioSource> ().enabled = false;
 		}
 		// Exact match on 19, so SoapEffect needs at least 19 children for the step to end.
 		if (count == 19) {

@@ -246,6 +246,12 @@ public class ToolsTests : World {
 		At (Child (soap.SoapEffect, 19), 5, 5);
 		for (int i = 0; i < 20; i++)
 			SetAlpha (Child (soap.SoapEffect, i), 0);
+		Engine.Press (soap.gameObject);
+		Engine.Drag (Child (soap.SoapEffect, 0).transform.position, 1);
+		Assert.True (soap.GetComponent<AudioSource> ().enabled);
+		Engine.Drag (new Vector3 (-9, 9), 1);
+		Assert.False (soap.GetComponent<AudioSource> ().enabled);
+		Engine.Release ();
 		Rub (soap, soap.SoapEffect, 2);
 		for (int i = 0; i < 20; i++)
 			Assert.Equal (i < 19, Alpha (Child (soap.SoapEffect, i)) >= 1);
