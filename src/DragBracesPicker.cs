@@ -9,6 +9,9 @@ public class DragBracesPicker : MonoBehaviour {
 	public GameObject Pointer;
 	void OnMouseDown()
 	{
+		// Once the braces are on the tray, a press would replace the tray's slide and its onComplete.
+		if(isDrag)
+			return;
 		Pointer.SetActive(true);
 		iTween.RotateTo (gameObject, iTween.Hash ("z", 0, "time", 0.2f));
 

@@ -67,6 +67,8 @@ public class DragPimpleRemover : MonoBehaviour
                     count++;
                     // The coroutine is started by name, so the string must match the method name.
                     StartCoroutine("OpenDrag", pimples.transform.GetChild(i).gameObject);
+                    // One pimple per drag, so count rises once for each cleared pimple.
+                    break;
                 }
         }
 

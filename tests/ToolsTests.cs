@@ -181,8 +181,9 @@ public class ToolsTests : World {
 		remover.gameObject.AddComponent<ScaleTo> ();
 		At (remover.gameObject, -0.7f, -3.41f);
 		Hold (remover, remover.pimpleCollider);
+		// Pimple 1 overlaps pimple 0: the first drag clears pimple 0 alone.
 		for (int i = 0; i < 5; i++)
-			At (Child (remover.pimples, i), 2 * i, 0);
+			At (Child (remover.pimples, i), i == 1 ? 0.5f : 2 * i, 0);
 		for (int i = 0; i < 5; i++) {
 			Assert.NotNull (remover.GetComponent<DragPimpleRemover> ());
 			Rub (remover, Child (remover.pimples, i), 0.5f);
@@ -361,6 +362,10 @@ public class ToolsTests : World {
 		Assert.False (picker.Braces.activeSelf);
 		Assert.True (picker.PickerAfterPick.activeSelf);
 		Engine.Drag (picker.Tray.transform.position, 1);
+		Engine.Release ();
+		// A press while the tray slides off leaves the slide, and the step, to finish.
+		Engine.RunFor (0.2f);
+		Engine.Press (picker.gameObject);
 		Engine.Release ();
 		Engine.RunFor (1.5f);
 		Assert.True (picker.BracesOnTray.activeSelf);
