@@ -17,6 +17,7 @@ public class DragInjection : MonoBehaviour
     /// drag updates within the same press.
     /// </summary>
     bool isDrag, isFill, iscollide, isFadeOut;
+    Vector3 restScale;
     void OnMouseDown()
     {
         if (!iscollide)
@@ -28,7 +29,8 @@ public class DragInjection : MonoBehaviour
             offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0.0f));
             gameObject.GetComponent<Animator>().enabled = false;
             // Shrinks the syringe while it is held and tilts it towards the arm. OnMouseUp
-            // restores the rest angle of 270.
+            // restores the rest scale and the rest angle of 270.
+            restScale = gameObject.transform.localScale;
             gameObject.transform.localScale = new Vector3(0.6f, 0.6f, 0);
             Pointer.transform.position = new Vector3(-1.8f, -3.05f, 0);
             iTween.RotateTo(gameObject, iTween.Hash("z", 245f, "time", 0.3f));
@@ -41,6 +43,7 @@ public class DragInjection : MonoBehaviour
         {
             Pointer.SetActive(false);
             gameObject.GetComponent<Animator>().enabled = true;
+            gameObject.transform.localScale = restScale;
             iTween.RotateTo(gameObject, iTween.Hash("z", 270f, "time", 0.3f));
             iTween.MoveTo(gameObject, iTween.Hash("x", -0.5f, "y", -4.14f, "time", 0.3f));
         }
