@@ -93,19 +93,19 @@ public class DragPicker : MonoBehaviour
     {
         if (!GameManager.Instance.isMute)
             gameObject.GetComponent<AudioSource>().enabled = true;
-        iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.position.y + (-0.5f), "time", .7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "MoveToolUp"));
+        iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.position.y - 0.5f, "time", .7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "MoveToolUp"));
 
 
     }
     public void MoveToolUp()
     {
-        iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.position.y + (0.2f), "time", .7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "MoveToolDown"));
+        iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.position.y + 0.2f, "time", .7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "MoveToolDown"));
 
 
     }
     public void MoveToolDown()
     {
-        iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.position.y + (-0.2f), "time", .7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "BackToPosition"));
+        iTween.MoveTo(gameObject, iTween.Hash("y", gameObject.transform.position.y - 0.2f, "time", .7f, "easetype", iTween.EaseType.linear, "oncompletetarget", gameObject, "oncomplete", "BackToPosition"));
 
     }
 
