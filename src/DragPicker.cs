@@ -13,10 +13,10 @@ public class DragPicker : MonoBehaviour
     bool isDrag;
     bool iscollide;
     /// <summary>
-    /// tmp is the alpha written to CottonEffect. It builds up across presses because it is never
-    /// reset.
+    /// cottonEffectAlpha is the alpha written to CottonEffect. It builds up across presses because
+    /// it is never reset.
     /// </summary>
-    float tmp = 0;
+    float cottonEffectAlpha = 0;
 
     void OnMouseDown()
     {
@@ -158,8 +158,8 @@ public class DragPicker : MonoBehaviour
 
                     // Rubbing raises alpha by 0.01 per drag frame, so about 100 moving frames over
                     // the mark reach full opacity.
-                    tmp += .01f;
-                    CottonEffect.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, tmp);
+                    cottonEffectAlpha += .01f;
+                    CottonEffect.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, cottonEffectAlpha);
                 }
             }
             else
