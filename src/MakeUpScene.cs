@@ -229,10 +229,10 @@ public class MakeUpScene : MonoBehaviour {
 	/// lowered.
 	/// </summary>
 	public void onYesClick(){
-		int i = PlayerPrefs.GetInt ("GameLevel");
+		int level = PlayerPrefs.GetInt ("GameLevel");
 		if (GameManager.Instance.ChracterId == 1) {
 			GameManager.Instance.LevelId = 4;
-			if (i < 5) {
+			if (level < 5) {
 				PlayerPrefs.SetInt ("GameLevel", 5);
 			}
 		}

@@ -25,15 +25,15 @@ public class SurgeryScene : MonoBehaviour {
 	/// only goes up, so replaying an earlier level never locks later ones.
 	/// </summary>
 	public void onNextClick(){
-		int i = PlayerPrefs.GetInt ("GameLevel");
+		int level = PlayerPrefs.GetInt ("GameLevel");
 		if (GameManager.Instance.ChracterId == 1) {
 			GameManager.Instance.LevelId = 2;
-			if (i < 3) {
+			if (level < 3) {
 				PlayerPrefs.SetInt ("GameLevel", 3);
 			}
 		} else {
 			GameManager.Instance.LevelId = 6;
-			if (i < 7) {
+			if (level < 7) {
 				PlayerPrefs.SetInt ("GameLevel", 7);
 			}
 		}

@@ -32,15 +32,15 @@ public class TeethScene : MonoBehaviour {
 	/// only raised.
 	/// </summary>
 	public void onNextClick(){
-		int i = PlayerPrefs.GetInt ("GameLevel");
+		int level = PlayerPrefs.GetInt ("GameLevel");
 		if (GameManager.Instance.ChracterId == 1) {			
 			GameManager.Instance.LevelId = 3;
-			if (i < 4) {
+			if (level < 4) {
 				PlayerPrefs.SetInt ("GameLevel", 4);
 			}
 		} else {
 			GameManager.Instance.LevelId = 7;
-			if (i < 8) {
+			if (level < 8) {
 				PlayerPrefs.SetInt ("GameLevel", 8);
 			}
 		}
