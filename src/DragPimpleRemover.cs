@@ -81,11 +81,11 @@ public class DragPimpleRemover : MonoBehaviour
     IEnumerator OpenDrag(GameObject Pimple)
     {
         yield return new WaitForSeconds(2);
-        this.gameObject.GetComponent<AudioSource>().enabled = false;
+        gameObject.GetComponent<AudioSource>().enabled = false;
         Pimple.SetActive(false);
-        this.gameObject.GetComponent<Animator>().enabled = false;
-        this.gameObject.GetComponent<ScaleTo>().enabled = true;
-        iTween.MoveTo(this.gameObject, new Vector3(-0.7f, -3.41f, 0f), .2f);
+        gameObject.GetComponent<Animator>().enabled = false;
+        gameObject.GetComponent<ScaleTo>().enabled = true;
+        iTween.MoveTo(gameObject, new Vector3(-0.7f, -3.41f, 0f), .2f);
         iscollide = false;
         // onComplete runs only when count is exactly 5. count rises once per cleared pimple.
         if (count == 5)
