@@ -21,7 +21,7 @@ public class DragShiner : MonoBehaviour
 	public GameObject Pointer;
 	public GameObject Pbar;
 	/// <summary>
-	/// isDrag is never set in the shown code, so the guards on it always pass.
+	/// isDrag is never set, so the guards on it always pass.
 	/// </summary>
 	bool isDrag;
 
