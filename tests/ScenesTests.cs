@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 17 of the game: the menus and scenes, each run by the stand-in engine.
+/// The menus and scenes, each run by the stand-in engine.
 /// </summary>
 public class ScenesTests : World {
 

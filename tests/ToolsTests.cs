@@ -2,8 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 to 34 of the game: the tools, pressed, dragged onto their targets and released with the
-/// stand-in engine's mouse.
+/// The tools, pressed, dragged onto their targets and released with the stand-in engine's mouse.
 /// </summary>
 public class ToolsTests : World {
 
